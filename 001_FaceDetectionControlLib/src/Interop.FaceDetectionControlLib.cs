@@ -55,6 +55,8 @@ namespace FaceDetectionControlLib
         public virtual extern void SetProfileFaceCascade([In, MarshalAs(UnmanagedType.BStr)] string cascadeFile);
         [DispId(12), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         public virtual extern void SetDefaults();
+        [DispId(14)]
+        public virtual extern string LicenseKey { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
         /// <summary>
         /// The region uses 16-bit values, so a coordinate or size outside -32768 to 32767 cannot be
         /// passed and must be clipped by the caller.
@@ -77,6 +79,16 @@ namespace FaceDetectionControlLib
         public virtual extern short DetectedRectGetWidth(short iIndex);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(0x15)]
         public virtual extern short DetectedRectGetHeight(short iIndex);
+        [DispId(22)]
+        public virtual extern bool EnableFrontalFace { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
+        [DispId(23)]
+        public virtual extern bool EnableProfileFace { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
+        [DispId(24)]
+        public virtual extern bool EnableTiltedFrontalFace { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
+        [DispId(25)]
+        public virtual extern bool EnableTiltedProfileFace { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
+        [DispId(26)]
+        public virtual extern bool EnableEqualizeHistogram { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
     }
 
     /// <summary>
@@ -111,6 +123,8 @@ namespace FaceDetectionControlLib
         void SetProfileFaceCascade([In, MarshalAs(UnmanagedType.BStr)] string cascadeFile);
         [DispId(12), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         void SetDefaults();
+        [DispId(14)]
+        string LicenseKey { [return: MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [param: In, MarshalAs(UnmanagedType.BStr)] [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(15)]
         void Add2BlackList(short iX, short iY, short iWidth, short iHeight);
         [DispId(0x10), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
@@ -129,5 +143,42 @@ namespace FaceDetectionControlLib
         short DetectedRectGetWidth(short iIndex);
         [DispId(0x15), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         short DetectedRectGetHeight(short iIndex);
+        [DispId(22)]
+        bool EnableFrontalFace { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
+        [DispId(23)]
+        bool EnableProfileFace { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
+        [DispId(24)]
+        bool EnableTiltedFrontalFace { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
+        [DispId(25)]
+        bool EnableTiltedProfileFace { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
+        [DispId(26)]
+        bool EnableEqualizeHistogram { [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
+    }
+
+    /// <summary>
+    /// The control's source interface, dispatch-only like _DFaceDetectionControl. The control
+    /// raises no events, so it declares no members.
+    /// </summary>
+    [ComImport, Guid("8B5619DA-5B50-47A3-BBF4-C30FF2A7FF42"), TypeLibType((short)0x1000), InterfaceType((short)2)]
+    public interface _DFaceDetectionControlEvents
+    {
+    }
+
+    /// <summary>
+    /// The managed event interface for _DFaceDetectionControlEvents. Subscriptions go through the
+    /// event provider, which advises sink helpers on the control's connection point.
+    /// </summary>
+    [ComVisible(false), ComEventInterface(typeof(_DFaceDetectionControlEvents), typeof(_DFaceDetectionControlEvents_EventProvider)), TypeLibType((short)0x10)]
+    public interface _DFaceDetectionControlEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// The coclass interface. It shares the GUID of _DFaceDetectionControl, and CoClass makes
+    /// "new FaceDetectionControl()" create a FaceDetectionControlClass.
+    /// </summary>
+    [ComImport, Guid("65F19686-86CA-4A33-813A-AAF14BA2E4A5"), CoClass(typeof(FaceDetectionControlClass))]
+    public interface FaceDetectionControl : _DFaceDetectionControl, _DFaceDetectionControlEvents_Event
+    {
     }
 }

@@ -27,9 +27,27 @@ namespace FaceDetectionControlLib
             m_ConnectionPointContainer = (IConnectionPointContainer)pUnkCP;
         }
 
+        ~_DFaceDetectionControlEvents_EventProvider()
+        {
+            this.Cleanup();
+        }
+
+        /// <summary>
+        /// Unadvises every sink helper and releases the connection point. Before Init runs both
+        /// fields are null and there is nothing to undo.
+        /// </summary>
+        private void Cleanup()
+        {
+            if (m_ConnectionPoint == null)
+                return;
+            foreach (_DFaceDetectionControlEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+            Marshal.ReleaseComObject(m_ConnectionPoint);
+        }
+
         public void Dispose()
         {
-            this.Finalize();
+            this.Cleanup();
             // Cleanup has already run in the line above, so the finalizer is suppressed to keep it
             // from running a second time.
             GC.SuppressFinalize(this);
