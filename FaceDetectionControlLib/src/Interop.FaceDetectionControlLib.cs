@@ -28,7 +28,7 @@ namespace FaceDetectionControlLib
     /// The string lists event interface names separated by null characters and ends with a double
     /// null. Removing the trailing "\0\0" changes how the runtime splits the list.
     /// </summary>
-    [ComImport, Guid("E79E2820-CCD3-41F9-AD61-E749F935341D"), TypeLibType((short)2), ClassInterface((short)0), ComSourceInterfaces("FaceDetectionControlLib._DFaceDetectionControlEvents\0\0")]
+    [ComImport, Guid("E79E2820-CCD3-41F9-AD61-E749F935341D"), TypeLibType(TypeLibTypeFlags.FCanCreate), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("FaceDetectionControlLib._DFaceDetectionControlEvents\0\0")]
     public class FaceDetectionControlClass : _DFaceDetectionControl, FaceDetectionControl, _DFaceDetectionControlEvents_Event
     {
         /// <summary>
@@ -92,11 +92,11 @@ namespace FaceDetectionControlLib
     }
 
     /// <summary>
-    /// This is a pure dispatch interface (InterfaceType 2, flag 0x1000 marks it dispatchable).
-    /// Calls are resolved by DispId, not by vtable slot, so member order does not matter but every
-    /// DispId must match the type library exactly.
+    /// This is a pure dispatch interface (InterfaceIsIDispatch, and FDispatchable marks it
+    /// dispatchable). Calls are resolved by DispId, not by vtable slot, so member order does not
+    /// matter but every DispId must match the type library exactly.
     /// </summary>
-    [ComImport, Guid("65F19686-86CA-4A33-813A-AAF14BA2E4A5"), TypeLibType((short)0x1000), InterfaceType((short)2)]
+    [ComImport, Guid("65F19686-86CA-4A33-813A-AAF14BA2E4A5"), TypeLibType(TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _DFaceDetectionControl
     {
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), DispId(-552)]
@@ -159,7 +159,7 @@ namespace FaceDetectionControlLib
     /// The control's source interface, dispatch-only like _DFaceDetectionControl. The control
     /// raises no events, so it declares no members.
     /// </summary>
-    [ComImport, Guid("8B5619DA-5B50-47A3-BBF4-C30FF2A7FF42"), TypeLibType((short)0x1000), InterfaceType((short)2)]
+    [ComImport, Guid("8B5619DA-5B50-47A3-BBF4-C30FF2A7FF42"), TypeLibType(TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _DFaceDetectionControlEvents
     {
     }
@@ -168,7 +168,7 @@ namespace FaceDetectionControlLib
     /// The managed event interface for _DFaceDetectionControlEvents. Subscriptions go through the
     /// event provider, which advises sink helpers on the control's connection point.
     /// </summary>
-    [ComVisible(false), ComEventInterface(typeof(_DFaceDetectionControlEvents), typeof(_DFaceDetectionControlEvents_EventProvider)), TypeLibType((short)0x10)]
+    [ComVisible(false), ComEventInterface(typeof(_DFaceDetectionControlEvents), typeof(_DFaceDetectionControlEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden)]
     public interface _DFaceDetectionControlEvents_Event
     {
     }
