@@ -13,10 +13,8 @@ namespace FaceDetectionControlLib
 
         private void Init()
         {
-            IConnectionPoint pCP = null;
-            Guid tmp = new Guid(0x8B5619DA, 0x5B50, 0x47A3, 0xBB, 0xF4, 0xC3, 0x0F, 0xF2, 0xA7, 0xFF, 0x42);
-            m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
-            m_ConnectionPoint = pCP;
+            Guid eventsInterfaceId = typeof(_DFaceDetectionControlEvents).GUID;
+            m_ConnectionPointContainer.FindConnectionPoint(ref eventsInterfaceId, out m_ConnectionPoint);
             // The helper list is only created here, so it stays null until Init runs.
             m_aEventSinkHelpers = new ArrayList();
         }
