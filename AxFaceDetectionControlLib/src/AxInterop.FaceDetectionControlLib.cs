@@ -170,8 +170,7 @@ namespace AxFaceDetectionControlLib
             if((this.ocx == null)) {
                 throw new AxHost.InvalidActiveXStateException("CountFaces", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int returnValue = this.ocx.CountFaces(imageFile);
-            return returnValue;
+            return this.ocx.CountFaces(imageFile);
         }
 
         /// <summary>
@@ -288,8 +287,7 @@ namespace AxFaceDetectionControlLib
             if((this.ocx == null)) {
                 throw new AxHost.InvalidActiveXStateException("DetectedRectGetCount", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short returnValue = this.ocx.DetectedRectGetCount();
-            return returnValue;
+            return this.ocx.DetectedRectGetCount();
         }
 
         /// <summary>
@@ -301,8 +299,7 @@ namespace AxFaceDetectionControlLib
             if((this.ocx == null)) {
                 throw new AxHost.InvalidActiveXStateException("DetectedRectGetX", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short returnValue = this.ocx.DetectedRectGetX(iIndex);
-            return returnValue;
+            return this.ocx.DetectedRectGetX(iIndex);
         }
 
         public virtual short DetectedRectGetY(short iIndex)
@@ -310,8 +307,7 @@ namespace AxFaceDetectionControlLib
             if((this.ocx == null)) {
                 throw new AxHost.InvalidActiveXStateException("DetectedRectGetY", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short returnValue = this.ocx.DetectedRectGetY(iIndex);
-            return returnValue;
+            return this.ocx.DetectedRectGetY(iIndex);
         }
 
         public virtual short DetectedRectGetWidth(short iIndex)
@@ -319,8 +315,7 @@ namespace AxFaceDetectionControlLib
             if((this.ocx == null)) {
                 throw new AxHost.InvalidActiveXStateException("DetectedRectGetWidth", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short returnValue = this.ocx.DetectedRectGetWidth(iIndex);
-            return returnValue;
+            return this.ocx.DetectedRectGetWidth(iIndex);
         }
 
         public virtual short DetectedRectGetHeight(short iIndex)
@@ -328,8 +323,7 @@ namespace AxFaceDetectionControlLib
             if((this.ocx == null)) {
                 throw new AxHost.InvalidActiveXStateException("DetectedRectGetHeight", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            short returnValue = this.ocx.DetectedRectGetHeight(iIndex);
-            return returnValue;
+            return this.ocx.DetectedRectGetHeight(iIndex);
         }
     #endregion
         
